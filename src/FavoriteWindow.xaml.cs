@@ -110,7 +110,7 @@ namespace Clipboard_History
 
         private void CQChecked_Checked(object sender, RoutedEventArgs e)
         {
-            // The setting is written to disk as soon as the box is checked.
+            // The setting is written to disk as soon as the box is checked or unchecked.
             Settings.Default.CopyQuit = CQChecked.IsChecked.Value;
             Settings.Default.Save();
         }
