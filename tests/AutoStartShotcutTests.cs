@@ -26,7 +26,8 @@ namespace Clipboard_History.Tests
             var shotcut = new AutoStartShotcut();
 
             shotcut.CreateDesktopQuick(desktop, "Clipboard_History", "/apps/Clipboard_History.exe");
-            shotcut.CreateDesktopQuick(desktop, "Clipboard_History", "/apps/Clipboard_History.exe");
+            // Another name, so that a second shortcut would show as a second file.
+            shotcut.CreateDesktopQuick(desktop, "Clipboard History", "/apps/Clipboard_History.exe");
 
             string[] made = Directory.GetFiles(desktop, "*.lnk");
             Assert.Single(made);
