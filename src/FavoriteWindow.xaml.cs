@@ -66,7 +66,8 @@ namespace Clipboard_History
 
         private void FavoriteLine_SelectionChanged(object sender, System.Windows.Controls.SelectionChangedEventArgs e)
         {
-            FavoriteLine.Items.GetItemAt(FavoriteLine.SelectedIndex);
+            if (FavoriteLine.SelectedIndex >= 0)
+                FavoriteLine.Items.GetItemAt(FavoriteLine.SelectedIndex);
         }
 
         private void ClearBtn_Click(object sender, RoutedEventArgs e)

@@ -35,13 +35,11 @@ namespace Clipboard_History
                 if (!File.Exists(NumConfig))
                     new FileStream(NumConfig, FileMode.CreateNew,FileAccess.ReadWrite).Close();
 
-                StreamWriter sw = new StreamWriter(SaveFilePath);
-                sw.Write(txt);
-                sw.Close();
+                using (StreamWriter sw = new StreamWriter(SaveFilePath))
+                    sw.Write(txt);
 
-                StreamWriter sw1 = new StreamWriter(NumConfig);
-                sw1.Write(num.ToString());
-                sw1.Close();
+                using (StreamWriter sw1 = new StreamWriter(NumConfig))
+                    sw1.Write(num.ToString());
             }
             catch (Exception)
             {
