@@ -53,7 +53,7 @@ namespace Clipboard_History
             for (int i = 0; i < favoriteListNow.Count; i++)
             {
                 // Each line of the favorites file becomes one list item.
-                FavoriteLine.Items.Add((string)favoriteListNow[i]);
+                FavoriteLine.Items.Add(favoriteListNow[i]);
             }
             CQChecked.IsChecked = Settings.Default.CopyQuit;
             this.Activate();

@@ -82,9 +82,8 @@ namespace AppAutoStart
                 shortcut.Save();
                 return true;
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                var message = e.Message;
             }
             return false;
         }
