@@ -29,7 +29,7 @@ namespace Clipboard_History
             this.ThemeHelper = new ThemeHelper(this);
             // With true, brushes are written into this window's resources, where the
             // DynamicResource references pick them up.
-            ThemeHelper.CCheck(Settings.Default.Theme, true);
+            ThemeHelper.CheckTheme(Settings.Default.Theme, true);
             //##############################
             grid1.Height = 0;
             ShowAnimation = (Storyboard)this.Resources["Show"];

@@ -48,7 +48,7 @@ namespace Clipboard_History
             if (!createdNew)
                 throw new InvalidOperationException("app has already");
             InitializeComponent();
-            new ThemeHelper(this).CCheck(Settings.Default.Theme, true);
+            new ThemeHelper(this).CheckTheme(Settings.Default.Theme, true);
 
             num = HistoryConfig.ReadNum();
             //软件默认每个星期日启动时清理剪贴记录

@@ -21,7 +21,7 @@ namespace Clipboard_History
         /// Returns the theme name it resolved. Unknown input returns "蓝海" and changes no brushes.
         /// With ChangeNow false, it only resolves the name.
         /// </summary>
-        public string CCheck(string CheckText, bool ChangeNow)
+        public string CheckTheme(string CheckText, bool ChangeNow)
         {
             BrushConverter converter = new BrushConverter();
             string Out = "蓝海";
@@ -75,11 +75,11 @@ namespace Clipboard_History
             if (ThemeList.SelectedItem != null)
             {
                 // Text that matches no theme is stored as "蓝海".
-                Properties.Settings.Default.Theme = CCheck(ThemeList.Text, true);
+                Properties.Settings.Default.Theme = CheckTheme(ThemeList.Text, true);
                 Properties.Settings.Default.Save();
                 //更改Setting页面的主题
                 var te = new ThemeHelper(ThemeSetting);
-                te.CCheck(Properties.Settings.Default.Theme, true);
+                te.CheckTheme(Properties.Settings.Default.Theme, true);
 
                 MessageBox.Show("主题已保存。", "保存成功：", MessageBoxButton.OK, MessageBoxImage.Asterisk);
             }
@@ -94,10 +94,10 @@ namespace Clipboard_History
             foreach (var item in colorlist)
                 ThemeList.Items.Add(item);
             // An unknown stored theme is shown as "蓝海" in the box.
-            ThemeList.Text = CCheck(Properties.Settings.Default.Theme, false);
+            ThemeList.Text = CheckTheme(Properties.Settings.Default.Theme, false);
 
             var themeHelper = new ThemeHelper(ThemeSettingWindow);
-            themeHelper.CCheck(Properties.Settings.Default.Theme, true);
+            themeHelper.CheckTheme(Properties.Settings.Default.Theme, true);
         }
     }
 }
